@@ -1,0 +1,9 @@
+namespace Quaridex.Connect
+{
+	/// <summary>
+	/// Interaction logic for App.xaml
+	/// </summary>
+	public partial class App
+	{
+	}
+}
