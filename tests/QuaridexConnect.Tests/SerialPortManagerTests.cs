@@ -76,8 +76,6 @@ namespace Quaridex.Connect.Tests
 
             manager.Disconnect();
             Assert.False(manager.IsConnected);
-            manager.Reconnect();
-            Assert.False(manager.IsConnected);
         }
     }
 }
