@@ -1,3 +1,4 @@
+using System;
 using System.IO.Ports;
 using System.Windows;
 using Quaridex.Connect.Controls;
@@ -37,7 +38,14 @@ namespace Quaridex.Connect
 				return;
 			}
 
-			serialPortManager.Connect(port);
+			try
+			{
+				serialPortManager.Connect(port);
+			}
+			catch (Exception exception)
+			{
+				MessageBox.Show(exception.Message);
+			}
 			UpdateSimulationButtons();
 		}
 

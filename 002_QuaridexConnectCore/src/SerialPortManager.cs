@@ -19,8 +19,9 @@ namespace Quaridex.Connect.Core
 
         public void Connect(string port)
         {
-            if (string.Equals(serialPort?.PortName, port, StringComparison.InvariantCultureIgnoreCase)) return;
+            if (IsConnected && string.Equals(serialPort.PortName, port, StringComparison.InvariantCultureIgnoreCase)) return;
 
+            Disconnect();
             serialPort = new SafeSerialPort(port,
                 settings.BaudRate,
                 settings.Parity,

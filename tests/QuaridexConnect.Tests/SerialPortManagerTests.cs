@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
 using Quaridex.Connect.Core;
 using Quaridex.Connect.Core.Constants;
 using Quaridex.Connect.Core.Providers;
@@ -30,6 +32,19 @@ namespace Quaridex.Connect.Tests
             Assert.Equal(Commands.Initialize, device.Tester.ReadLine());
             manager.SendCommand(Commands.AutoTest);
             Assert.Equal(Commands.AutoTest, device.Tester.ReadLine());
+
+            var codeEnd = File.ResolveLinkTarget(device.CodePort, true).FullName;
+            using var other = new VirtualTester();
+            manager.Connect(other.CodePort);
+            Assert.Equal(Commands.Initialize, other.Tester.ReadLine());
+            Assert.DoesNotContain(codeEnd, Directory.GetFiles("/proc/self/fd").Select(fd => new FileInfo(fd).LinkTarget));
+
+            File.Move(device.CodePort, device.CodePort + ".aside");
+            Assert.ThrowsAny<Exception>(() => manager.Connect(device.CodePort));
+            File.Move(device.CodePort + ".aside", device.CodePort);
+            manager.Connect(device.CodePort);
+            Assert.True(manager.IsConnected);
+            Assert.Equal(Commands.Initialize, device.Tester.ReadLine());
         }
 
         [Fact]
